@@ -1,12 +1,11 @@
 using System.Runtime.InteropServices;
-using FFmpeg.AutoGen.Abstractions;
 using Xunit;
 
 namespace FFmpeg.AutoGen.Abstractions.Tests
 {
     public unsafe class PacketAndLayoutTests
     {
-        // The caller's part of J8: FFmpeg allocates the packet and its buffer.
+        // The caller's part of Free: FFmpeg allocates the packet and its buffer.
         [DllImport("avcodec")]
         private static extern AVPacket* av_packet_alloc();
 

@@ -1,5 +1,4 @@
 using System;
-using FFmpeg.AutoGen.Abstractions;
 using Xunit;
 
 namespace FFmpeg.AutoGen.Abstractions.Tests
