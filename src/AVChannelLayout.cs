@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace FFmpeg.AutoGen.Abstractions
@@ -36,8 +35,6 @@ namespace FFmpeg.AutoGen.Abstractions
         [SuppressMessage("ReSharper", "InconsistentNaming")]
         [SuppressMessage("ReSharper", "IdentifierTypo")]
         [SuppressMessage("ReSharper", "ConvertToConstant.Global")]
-        [SuppressMessage("ReSharper", "MemberCanBeMadeStatic.Global")]
-        [SuppressMessage("ReSharper", "StaticMemberInGenericType")]
         public static unsafe AVChannelLayout* None = null;
     }
 }
